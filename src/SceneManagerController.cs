@@ -177,8 +177,9 @@ public GameObject admobObject;
 				  if (Input.GetTouch(0).phase == TouchPhase.Ended )
 				  {
 				  stats.DestroyInstance();					
-				  // The pause menu's main menu button loads scene 1, not scene 0.
-				  Application.LoadLevel(1);
+				  // Pressed while paused, so time runs again before the main menu, scene 0, loads.
+				  Time.timeScale=1;
+				  Application.LoadLevel(0);
 				  }						
 				}				
 			}
