@@ -231,7 +231,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) => this.seconds = seconds;
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute
 	{
 	}
