@@ -89,10 +89,12 @@ public GameObject admobObject;
 			LevelComplete ();
 		}
 		
-		// Escape leaves to scene 0 with shared state dropped.
+		// Escape leaves to scene 0 with shared state dropped and time running again, as it may be
+		// pressed while paused.
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			stats.DestroyInstance();					
+			Time.timeScale=1;
 			Application.LoadLevel(0);
 		}	
 		if (Input.touchCount>0 )

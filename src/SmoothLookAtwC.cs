@@ -17,24 +17,24 @@ public class SmoothLookAtwC : MonoBehaviour
 			
 			// Heading gaps inside ±25 degrees map to steerInput 0.04 per degree, e.g. 10 degrees
 			// gives 0.4.
-			if(temp.transform.localEulerAngles.y-transform.eulerAngles.y<25 && temp.transform.localEulerAngles.y-transform.eulerAngles.y  >0)
+			if(Mathf.DeltaAngle(transform.eulerAngles.y,temp.transform.localEulerAngles.y)<25 && Mathf.DeltaAngle(transform.eulerAngles.y,temp.transform.localEulerAngles.y)  >0)
 			{
-				gameObject.GetComponent<CarControllerV1_8>().steerInput =0.04f*(temp.transform.localEulerAngles.y-transform.eulerAngles.y) ;	
+				gameObject.GetComponent<CarControllerV1_8>().steerInput =0.04f*(Mathf.DeltaAngle(transform.eulerAngles.y,temp.transform.localEulerAngles.y)) ;	
 			}
 			
-			else if(temp.transform.localEulerAngles.y-transform.eulerAngles.y   >-25 && temp.transform.localEulerAngles.y-transform.eulerAngles.y  <0)
+			else if(Mathf.DeltaAngle(transform.eulerAngles.y,temp.transform.localEulerAngles.y)   >-25 && Mathf.DeltaAngle(transform.eulerAngles.y,temp.transform.localEulerAngles.y)  <0)
 			{
-				gameObject.GetComponent<CarControllerV1_8>().steerInput =0.04f*(temp.transform.localEulerAngles.y-transform.eulerAngles.y) ;	
+				gameObject.GetComponent<CarControllerV1_8>().steerInput =0.04f*(Mathf.DeltaAngle(transform.eulerAngles.y,temp.transform.localEulerAngles.y)) ;	
 			}
 			else
 			{
-				// Larger gaps steer full lock left or right; the difference is raw euler degrees
-				// with no wrap at 360.
-				if(temp.transform.localEulerAngles.y-transform.eulerAngles.y  <0)
+				// Larger gaps steer full lock left or right; the gap is taken the short way round,
+				// within ±180 degrees.
+				if(Mathf.DeltaAngle(transform.eulerAngles.y,temp.transform.localEulerAngles.y)  <0)
 					{
 					gameObject.GetComponent<CarControllerV1_8>().steerInput =-1;	
 					}			
-					else if(temp.transform.localEulerAngles.y-transform.eulerAngles.y  >0)
+					else if(Mathf.DeltaAngle(transform.eulerAngles.y,temp.transform.localEulerAngles.y)  >0)
 					{
 					gameObject.GetComponent<CarControllerV1_8>().steerInput =1;	
 					}				

@@ -114,7 +114,8 @@ public class VehicleControlsHUD : MonoBehaviour
                 }
             }
         }
-        else if (Input.touchCount > 0)
+        // Not an else: with two touches the first finger lifting off the gear flips it too.
+        if (Input.touchCount > 0)
         {
             // Toggles only on TouchPhase.Ended, so a held finger flips direction once, not every
             // frame.
@@ -155,7 +156,7 @@ public class VehicleControlsHUD : MonoBehaviour
             player.GetComponent<CarControllerV1_8>().andHandBrake = false;
         }
 
-        if (gun.GetComponent<ButtonInput>().isActive)
+        if (gun.GetComponent<ButtonInput>().isActive && miniGun != null)
         {
             miniGun.GetComponent<WeaponLauncher>().Shoot();
         }

@@ -216,6 +216,10 @@ public class GameTests
 		Run("tap Pause", "tap MainMenu");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(1, Time.timeScale);
+		Load(1);
+		Run("tap Pause", "key escape");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -254,6 +258,9 @@ public class GameTests
 		target.position = suv.position + new Vector3((float)Math.Sin(0.1745), 0, (float)Math.Cos(0.1745)) * 100;
 		Run("frames 2");
 		Assert.Equal(0.4f, Get<CarControllerV1_8>("SUV").steerInput, 2);
+		suv.eulerAngles = new Vector3(0, 350, 0);
+		Run("frames 2");
+		Assert.Equal(0.8f, Get<CarControllerV1_8>("SUV").steerInput, 1);
 		target.position = suv.position + new Vector3(100, 0, 0);
 		Run("frames 2");
 		Assert.Equal(1, Get<CarControllerV1_8>("SUV").steerInput);

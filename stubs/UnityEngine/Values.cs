@@ -40,6 +40,12 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
 		public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+		// The gap from current to target the short way round, within -180 to 180 degrees.
+		public static float DeltaAngle(float current, float target)
+		{
+			float gap = ((target - current) % 360 + 360) % 360;
+			return gap > 180 ? gap - 360 : gap;
+		}
 	}
 
 	public static class Random
