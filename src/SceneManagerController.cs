@@ -146,7 +146,7 @@ public GameObject admobObject;
 				{
 				  if (Input.GetTouch(0).phase == TouchPhase.Ended )
 				  {
-				 gameObject.GetComponent<VehicleControlsHUD> ().SteeringHaldelingMode ();
+				 gameObject.GetComponent<VehicleControlsHUD> ().SteeringHandelingMode ();
 				  }						
 				}					
 				

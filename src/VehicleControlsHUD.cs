@@ -47,7 +47,7 @@ public class VehicleControlsHUD : MonoBehaviour
         handlingMode = PlayerPrefs.GetInt("HandelingMode", 0);
         if (handlingMode == 0)
         {
-            SteeringHaldelingMode();
+            SteeringHandelingMode();
         }
         else if (handlingMode == 1)
         {
@@ -214,7 +214,7 @@ public class VehicleControlsHUD : MonoBehaviour
     /// Each mode method shows only its own controls, places buttons in 0–1 screen units and saves
     /// the choice. They are public so they can be called from outside this class.
     /// </summary>
-    public void SteeringHaldelingMode()
+    public void SteeringHandelingMode()
     {
         steering.gameObject.SetActive(true);
         leftArrow.gameObject.SetActive(false);
