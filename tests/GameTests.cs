@@ -255,7 +255,7 @@ public class GameTests
 		Load(1);
 		Transform target = Find("Target").transform;
 		Transform suv = Find("SUV").transform;
-		target.position = suv.position + new Vector3((float)Math.Sin(0.1745), 0, (float)Math.Cos(0.1745)) * 100;
+		target.position = suv.position + new Vector3((float)Math.Sin(10 * Mathf.Deg2Rad), 0, (float)Math.Cos(10 * Mathf.Deg2Rad)) * 100;
 		Run("frames 2");
 		Assert.Equal(0.4f, Get<CarControllerV1_8>("SUV").steerInput, 2);
 		suv.eulerAngles = new Vector3(0, 350, 0);
