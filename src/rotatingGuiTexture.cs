@@ -32,16 +32,7 @@ public class rotatingGuiTexture : MonoBehaviour
 				held=true;
 				// Atan2 counts counter-clockwise, so the turn is taken the other way round; a step
 				// across the left side is taken the short way.
-				float turn=lastAngle-AngleOf(touch.position);
-				if(turn>180)
-				{
-					turn-=360;
-				}
-				else if(turn<-180)
-				{
-					turn+=360;
-				}
-				angle=Mathf.Clamp(angle+turn,-360,360);
+				angle=Mathf.Clamp(angle+Mathf.DeltaAngle(AngleOf(touch.position),lastAngle),-360,360);
 				lastAngle=AngleOf(touch.position);
 			}
 		}
